@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class MuzzleAiSwitch : MonoBehaviour {
+	
+	public GameObject muzzleFlash;
+	public MarineTroopHitDownToRun ai;
+	public standToSit stoper;
+	private bool isScipt;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	void offAI(){
+	isScipt = true;
+	}
+	
+	void offStoper(){
+	isScipt=false;
+	}
+	void offAnim(){
+	animation.Stop("From_squat_to_standing");
+	}
+	// Update is called once per frame
+	void Update () {
+	// Update queues another Invoke every frame, so isScipt keeps flipping. For about 2 seconds the
+	// unit fires with its AI on, then it stops and sits.
+	if(!isScipt){
+	muzzleFlash.SetActive(true);
+	// Clearing the shared static flag makes every standToSit play its sit clip again.
+	standToSit.isanim=false;
+	stoper.enabled=false;
+	ai.enabled=true;
+	Invoke("offAI",2.0f);
+	}
+	
+	if(isScipt){
+	ai.enabled=false;
+	muzzleFlash.SetActive(false);
+	stoper.enabled=true;
+	Invoke("offAnim",0.5f);
+	Invoke("offStoper",2.0f);
+	}
+	}
+}

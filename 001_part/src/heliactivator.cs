@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class heliactivator : MonoBehaviour {
+	
+	public GameObject helicopter;
+	public GameObject one;
+	public GameObject two;
+	public GameObject three;
+	public GameObject oneHeli;
+	public GameObject twoHeli;
+	public GameObject threeHeli;
+	public GameObject fourHeli;
+	
+	
+	// Use this for initialization
+	void Start () {
+	// The helicopter and all four heli objects start hidden.
+	helicopter.SetActive(false);
+	oneHeli.SetActive(false);
+	twoHeli.SetActive(false);
+	threeHeli.SetActive(false);
+	fourHeli.SetActive(false);
+	}
+	void delayShoe(){
+	oneHeli.SetActive(true);
+	twoHeli.SetActive(true);
+	threeHeli.SetActive(true);
+	fourHeli.SetActive(true);
+	}
+	// Update is called once per frame
+	void Update () {
+	// Destroyed objects compare as null, so this becomes true once all three targets are gone.
+	// From then on, a new Invoke is queued every frame.
+	if(!one && !two && !three){
+	helicopter.SetActive(true);
+	Invoke("delayShoe",3.8f);
+	}
+	}
+}
