@@ -3,7 +3,7 @@ using UnityEngine;
 public class MuzzleAiSwitch : MonoBehaviour {
 	
 	public GameObject muzzleFlash;
-	public MarineTroopHitDownToRun ai;
+	public runningEnemyAI ai;
 	public standToSit stoper;
 	private bool isScipt;
 	// Use this for initialization

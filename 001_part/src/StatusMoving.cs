@@ -4,10 +4,10 @@ public class StatusMoving : MonoBehaviour {
 
 	public int hp = 100;
 	public AudioClip dieSound;
-	public Activation activation;
+	public matchDistancel1 activation;
 	public activation2 activation2;
 	public PatrolBehavior patrolling;
-	public MarineTroopHitDownToRun chaseAi;
+	public runningEnemyAI chaseAi;
 	public float dieTimeAttack;
 	
 	//deadContiniue

@@ -6,7 +6,7 @@ public class activation2 : MonoBehaviour {
 	public GameObject player;
 	public GameObject enemy;
 	public int distance;
-	public MarineTroopHitDownToRun chaseAi; 
+	public runningEnemyAI chaseAi; 
 	public PatrolBehavior patrolling;
 
 	void Start () {

@@ -5,7 +5,7 @@ public class matchDistancel1 : MonoBehaviour {
 	public GameObject muzzle;
 	public GameObject player;
 	public GameObject enemy;
-	public MarineTroopHitDownToRun chaseAi; 
+	public runningEnemyAI chaseAi; 
 	public int distance;
 	
 	// Use this for initialization

@@ -180,6 +180,12 @@ void SoliderHitPlayer(){
 	checkAudio=true;
 	print("invoke called");
 }
+void ZombieRun(){
+	PlayAudioClip(zombieFootStep,transform.position,1);
+}
+void ZombieHitPlayer(){
+	PlayAudioClip(Random.Range(0,2)==0 ? playerHit1 : playerHit2,transform.position,1);
+}
 void ReloadAnimStop(){
 // This clears the shared hit-down flag for all enemies.
 isEnemyHitDown = false;

@@ -2,6 +2,11 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class HeliAI : MonoBehaviour {
+	public Transform target;
+	public float verticalDistance;
+	public float maxMovementSpeed;
+	public bool heliArrival;
+	public bool heliEnemiesJumpOut;
 	
 	// Use this for initialization
 	public void Start () {
@@ -17,8 +22,8 @@ public partial class HeliAI : MonoBehaviour {
 		Vector3 direction = target.position - transform.position;
 		direction.y -= verticalDistance;
 		
-		// Vector3.Min picks the smaller value per axis, not the shorter vector.
-		transform.position += Vector3.Min(direction*Time.deltaTime, direction.normalized*maxMovementSpeed*Time.deltaTime);
+		// The step is direction * deltaTime, but never longer than maxMovementSpeed * deltaTime.
+		transform.position += Vector3.ClampMagnitude(direction*Time.deltaTime, maxMovementSpeed*Time.deltaTime);
 		
 	}
 	

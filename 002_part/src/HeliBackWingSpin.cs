@@ -2,6 +2,8 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class HeliBackWingSpin : MonoBehaviour {
+	public GameObject backFan;
+	public float wingsSpeed;
 
 	
 	// Use this for initialization

@@ -2,6 +2,8 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class HeliMainWing : MonoBehaviour {
+	public GameObject topfan;
+	public float wingsSpeed;
 
 
 	
