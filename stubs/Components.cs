@@ -7,7 +7,7 @@ namespace UnityEngine {
 
 public enum WrapMode { Once, Loop }
 public enum RigidbodyConstraints { None, FreezeAll }
-public enum ForceMode { Force, Impulse }
+public enum ForceMode { Impulse }
 
 public class AnimationClip : Object { }
 public class AudioClip : Object { }
