@@ -2,17 +2,17 @@ using UnityEngine;
 
 // Builds the level in code, as its scene would: the objects, their components and public fields.
 public static class Level {
-	public static AnimationClip Clip(string name) => new AnimationClip { name = name };
-	public static AudioClip Sound(string name) => new AudioClip { name = name };
+	static AnimationClip Clip(string name) => new AnimationClip { name = name };
+	static AudioClip Sound(string name) => new AudioClip { name = name };
 
-	public static GameObject Child(GameObject parent, string name, bool active = true, float height = 0) {
+	static GameObject Child(GameObject parent, string name, bool active = true, float height = 0) {
 		GameObject child = new GameObject(name);
 		child.transform.position = parent.transform.position + new Vector3(0, height, 0);
 		child.transform.parent = parent.transform;
 		child.SetActive(active);
 		return child;
 	}
-	public static Transform Point(string name, Vector3 at) {
+	static Transform Point(string name, Vector3 at) {
 		Transform point = new GameObject(name).transform;
 		point.position = at;
 		return point;

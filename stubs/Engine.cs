@@ -76,7 +76,7 @@ public class MonoBehaviour : Behaviour {
 
 public class Transform : Component, IEnumerable {
 	public Vector3 localPosition;
-	public Quaternion localRotation = Quaternion.identity;
+	private Quaternion localRotation = Quaternion.identity;
 	private Transform parentTransform;
 	private List<Transform> children = new List<Transform>();
 
