@@ -10,7 +10,7 @@ public enum RigidbodyConstraints { None, FreezeAll }
 public enum ForceMode { Impulse }
 
 public class AnimationClip : Object { }
-public class AudioClip : Object { }
+public class AudioClip : Object { public float length; }
 
 public class AnimationState {
 	public WrapMode wrapMode;

@@ -66,7 +66,12 @@ public class MonoBehaviour : Behaviour {
 	internal bool started;
 
 	public static void print(object message) => Console.WriteLine(message);
-	public void Invoke(string methodName, float time) => Engine.Later(time, this, () => Call(methodName));
+	private List<string> invoking = new List<string>();
+	public void Invoke(string methodName, float time) {
+		invoking.Add(methodName);
+		Engine.Later(time, this, () => { invoking.Remove(methodName); Call(methodName); });
+	}
+	public bool IsInvoking(string methodName) => invoking.Contains(methodName);
 	public void StartCoroutine(IEnumerator routine) {
 		if (routine.MoveNext()) Engine.Later((routine.Current as WaitForSeconds)?.seconds ?? 0, this, () => StartCoroutine(routine));
 	}

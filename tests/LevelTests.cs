@@ -54,6 +54,7 @@ public class LevelTests {
 		Assert.True(ai.muzzleFlash.activeSelf && ai.animation.IsPlaying("Fire_standing") && runningEnemyAI.isZombieHitPlayer);
 		Assert.Equal(3, heard.Split("Enemy plays zombieAttack1").Length - 1);
 		Assert.Matches("Enemy plays playerHit[12]", heard);
+		Assert.False(GameObject.Find("One shot audio"));
 		player.transform.position = At(0, 13);
 		Run(3);
 		Assert.InRange(Vector3.Distance(ai.transform.position, player.transform.position), 0, ai.attackDist);
@@ -168,6 +169,6 @@ public class LevelTests {
 		HeliAI heli = Level.Helicopter(At(0, 0), At(0, 0));
 		Run(0.02f);
 		Assert.Equal("(0.0, 0.0, 20.0)", heli.transform.Find("TopFan").eulerAngles.ToString());
-		Assert.Equal("(20.0, 180.0, 180.0)", heli.transform.Find("BackFan").eulerAngles.ToString());
+		Assert.Equal("(20.0, 0.0, 0.0)", heli.transform.Find("BackFan").eulerAngles.ToString());
 	}
 }

@@ -22,23 +22,23 @@ public class MuzzleAiSwitch : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-	// Update queues another Invoke every frame, so isScipt keeps flipping. For about 2 seconds the
-	// unit fires with its AI on, then it stops and sits.
+	// Each call is queued only when none is waiting, so the unit fires with its AI on for 2 seconds,
+	// then it stops and sits for 2 seconds.
 	if(!isScipt){
 	muzzleFlash.SetActive(true);
 	// Clearing the shared static flag makes every standToSit play its sit clip again.
 	standToSit.isanim=false;
 	stoper.enabled=false;
 	ai.enabled=true;
-	Invoke("offAI",2.0f);
+	if(!IsInvoking("offAI")) Invoke("offAI",2.0f);
 	}
 	
 	if(isScipt){
 	ai.enabled=false;
 	muzzleFlash.SetActive(false);
 	stoper.enabled=true;
-	Invoke("offAnim",0.5f);
-	Invoke("offStoper",2.0f);
+	if(!IsInvoking("offAnim")) Invoke("offAnim",0.5f);
+	if(!IsInvoking("offStoper")) Invoke("offStoper",2.0f);
 	}
 	}
 }

@@ -198,6 +198,7 @@ void PlayAudioClip(AudioClip clip,Vector3 position,float volume){
 		source.volume = volume;
 		source.minDistance = 20.0f;
 		source.Play();
+		Destroy(go,clip.length);
 		audio.PlayOneShot(clip,2.0f);
 		isZombieHit = false;
 	}

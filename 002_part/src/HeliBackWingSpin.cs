@@ -13,8 +13,8 @@ public partial class HeliBackWingSpin : MonoBehaviour {
 	
 	// Update is called once per frame
 	public void Update () {
-		// Only x scales with frame time; y and z turn 180 every frame.
-		backFan.transform.Rotate(wingsSpeed * Time.deltaTime, 180, 180);
+		// The fan turns about x only, at wingsSpeed degrees a second.
+		backFan.transform.Rotate(wingsSpeed * Time.deltaTime, 0, 0);
 	}
 	
 	public void Main() {}
