@@ -60,8 +60,8 @@ public class StatusMoving : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The clip plays twice: once from a new object at the given position with minDistance 20, removed when the
-	/// clip ends, and once on this object's own AudioSource at volume 2.
+	/// The clip plays twice: once from a new object at the given position with minDistance 20
+	/// (removed when the clip ends), and once on this object's own AudioSource at volume 2.
 	/// </summary>
 	private void PlayAudioClip(AudioClip clip,Vector3 position,float volume){
 		GameObject  go = new GameObject("One shot audio");

@@ -30,10 +30,10 @@ public class heliactivator : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	// Destroyed objects compare as null, so this becomes true once all three targets are gone.
-	// From then on, a new Invoke is queued every frame.
+	// From then on, a new Invoke is queued whenever none is waiting.
 	if(!one && !two && !three){
 	helicopter.SetActive(true);
-	Invoke("delayShoe",3.8f);
+	if(!IsInvoking("delayShoe")) Invoke("delayShoe",3.8f);
 	}
 	}
 }
