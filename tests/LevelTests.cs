@@ -30,7 +30,7 @@ public class LevelTests {
 	});
 	static Vector3 At(float x, float z) => new Vector3(x, 0, z);
 
-	// 001_part: the enemy soldiers.
+	// The enemy soldiers.
 	[Fact]
 	public void ChaseStaysFrozenOutOfRangeThenRunsAtThePlayerAndSteps() {
 		player.transform.position = At(61, 0);
@@ -147,7 +147,7 @@ public class LevelTests {
 		Assert.True(heli.oneHeli.activeSelf && heli.twoHeli.activeSelf && heli.threeHeli.activeSelf && heli.fourHeli.activeSelf);
 	}
 
-	// 002_part: the helicopter, which flies to 10 units above its target.
+	// The helicopter, which flies to 10 units above its target.
 	[Fact]
 	public void TheHelicopterFliesNoFasterThanMaxSpeedEitherWay() {
 		HeliAI heli = Level.Helicopter(new Vector3(0, 10, 0), At(-100, 0));
