@@ -5,17 +5,17 @@ public class MuzzleAiSwitch : MonoBehaviour {
 	public GameObject muzzleFlash;
 	public runningEnemyAI ai;
 	public standToSit stoper;
-	private bool isScipt;
+	private bool isSitting;
 	// Use this for initialization
 	void Start () {
 	
 	}
 	void offAI(){
-	isScipt = true;
+	isSitting = true;
 	}
 	
 	void offStoper(){
-	isScipt=false;
+	isSitting=false;
 	}
 	void offAnim(){
 	animation.Stop("From_squat_to_standing");
@@ -24,7 +24,7 @@ public class MuzzleAiSwitch : MonoBehaviour {
 	void Update () {
 	// Each call is queued only when none is waiting, so the unit fires with its AI on for 2 seconds,
 	// then it stops and sits for 2 seconds.
-	if(!isScipt){
+	if(!isSitting){
 	muzzleFlash.SetActive(true);
 	// Clearing the shared static flag makes every standToSit play its sit clip again.
 	standToSit.isanim=false;
@@ -33,7 +33,7 @@ public class MuzzleAiSwitch : MonoBehaviour {
 	if(!IsInvoking("offAI")) Invoke("offAI",2.0f);
 	}
 	
-	if(isScipt){
+	if(isSitting){
 	ai.enabled=false;
 	muzzleFlash.SetActive(false);
 	stoper.enabled=true;

@@ -15,7 +15,7 @@ public class StatusMoving : MonoBehaviour {
 	public GameObject dinoregdoll;
 	
 
-	private Vector3 velositydamage;
+	private Vector3 velocityDamage;
 	
 	
 	//hitting sound
@@ -31,12 +31,12 @@ public class StatusMoving : MonoBehaviour {
 	/// Damage is ignored once hp is at or below zero, so Dead runs at most once. The hit velocity
 	/// is kept for the later ragdoll push.
 	/// </summary>
-	public void ApplyDamage(int damage,Vector3 velosity){
+	public void ApplyDamage(int damage,Vector3 velocity){
 		if( hp <=0){
 			return;
 		}
 		hp -= damage;
-		velositydamage	 = velosity;
+		velocityDamage	 = velocity;
 		if(hp <=0){
 			// The integer Random.Range excludes its upper bound, so this picks an index from 0 to
 			// deadbody.Length - 1.
@@ -47,12 +47,12 @@ public class StatusMoving : MonoBehaviour {
 	/// <summary>
 	/// This works like the overload above, but the caller picks the index passed to Dead.
 	/// </summary>
-	public void ApplyDamage(int damage,Vector3 velosity,int deadIndex){
+	public void ApplyDamage(int damage,Vector3 velocity,int deadIndex){
 		if( hp <=0){
 			return;
 		}
 		hp -= damage;
-		velositydamage	 = velosity;
+		velocityDamage	 = velocity;
 		if(hp <=0){
 			Dead(deadIndex);
 		}
@@ -121,7 +121,7 @@ public class StatusMoving : MonoBehaviour {
 		if(actioncam && actioncam.ObjectLookAtRoot == gameObject &&  ragdollReplace != null){
 			actioncam.ObjectLookAt = ragdollReplace.LootAtObject.gameObject;
 			if( ragdollReplace.rigidbody){
-				ragdollReplace.rigidbody.AddForce(velositydamage, ForceMode.Impulse);
+				ragdollReplace.rigidbody.AddForce(velocityDamage, ForceMode.Impulse);
 			}
 		}
 	    

@@ -21,7 +21,7 @@ public class heliactivator : MonoBehaviour {
 	threeHeli.SetActive(false);
 	fourHeli.SetActive(false);
 	}
-	void delayShoe(){
+	void delayShow(){
 	oneHeli.SetActive(true);
 	twoHeli.SetActive(true);
 	threeHeli.SetActive(true);
@@ -33,7 +33,7 @@ public class heliactivator : MonoBehaviour {
 	// From then on, a new Invoke is queued whenever none is waiting.
 	if(!one && !two && !three){
 	helicopter.SetActive(true);
-	if(!IsInvoking("delayShoe")) Invoke("delayShoe",3.8f);
+	if(!IsInvoking("delayShow")) Invoke("delayShow",3.8f);
 	}
 	}
 }

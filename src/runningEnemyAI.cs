@@ -114,11 +114,11 @@ if(Vector3.Distance(_me.position, player.position) >= attackDist){
 						muzzleFlash.SetActive(true);
 						isEnemyAttack = true;
 									// checkAudio limits the attack sound to once every 2 seconds.
-									// SoliderHitPlayer sets it back.
+									// SoldierHitPlayer sets it back.
 									if(checkAudio){
 									PlayAudioClip(zombieAttack1,transform.position,1);
 									checkAudio=false;
-									Invoke("SoliderHitPlayer",2.0f);
+									Invoke("SoldierHitPlayer",2.0f);
 									}
 									
 						Attack();		
@@ -176,7 +176,7 @@ IEnumerator AttackAnimation(){
 	IEnumerator delaySound(){
 	yield return new WaitForSeconds(3);
 	}
-void SoliderHitPlayer(){
+void SoldierHitPlayer(){
 	checkAudio=true;
 	print("invoke called");
 }
