@@ -85,7 +85,7 @@ if(Vector3.Distance(_me.position, player.position) >= attackDist){
 	else	if(Vector3.Distance(_me.position, player.position) > attackDist && !isEnemyHitDown){
 			rigidbody.useGravity =false;
 				// Chasing waits while a hit or fall animation is playing.
-				if(!model.transform.animation.IsPlaying("hit1") && !model.transform.animation.IsPlaying("fallBack") && !model.transform.animation.IsPlaying("fallToFace")){
+				if(!model.animation.IsPlaying("hit1") && !model.animation.IsPlaying("fallBack") && !model.animation.IsPlaying("fallToFace")){
 				model.animation.Stop(attackAnim.name);
 				localSpeed = tempspeed;
 				rigidbody.constraints = RigidbodyConstraints.None;
@@ -96,7 +96,7 @@ if(Vector3.Distance(_me.position, player.position) >= attackDist){
 				
 				// The enemy moves forward by localSpeed * deltaTime, for example 5 * 0.02 = 0.1
 				// units in a frame.
-				rigidbody.MovePosition(new Vector3(rigidbody.position.x,rigidbody.position.y,rigidbody.position.z)+ speed *Time.deltaTime);
+				rigidbody.MovePosition(rigidbody.position + speed *Time.deltaTime);
 				model.animation.Play(moveAnim.name);
 				if(!isZombieRun){
 				isZombieRun=true;
@@ -139,12 +139,12 @@ private void Attack(){
 _me.rotation = Quaternion.Slerp(_me.rotation, Quaternion.LookRotation(player.position - _me.position), Time.deltaTime*9);
 			_me.eulerAngles = new Vector3 (0,_me.eulerAngles.y,0);
 			Vector3 speed = _me.TransformDirection(0, 0, localSpeed);
-			rigidbody.MovePosition(new Vector3(rigidbody.position.x,rigidbody.position.y,rigidbody.position.z)+ speed *Time.deltaTime);
+			rigidbody.MovePosition(rigidbody.position + speed *Time.deltaTime);
 			isZombieRun=false;
 			if(model.animation.IsPlaying(attackAnim.name)){
 			
 			
-			Vector3 fwd = player.transform.position - transform.position;
+			Vector3 fwd = player.position - transform.position;
 			RaycastHit hit;		
 			// rand is a value from 0 to 4, so a hit registers on about one frame in five.
 			int rand = Random.Range(0,5);
