@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class HeliAI : MonoBehaviour {
+public class HeliAI : MonoBehaviour {
 	public Transform target;
 	public float verticalDistance;
 	public float maxMovementSpeed;
@@ -43,6 +43,4 @@ public partial class HeliAI : MonoBehaviour {
 	public void ShouldInstantiateHeliEnemy() {
 		
 	}
-	
-	public void Main() {}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class HeliBackWingSpin : MonoBehaviour {
+public class HeliBackWingSpin : MonoBehaviour {
 	public GameObject backFan;
 	public float wingsSpeed;
 
@@ -16,6 +16,4 @@ public partial class HeliBackWingSpin : MonoBehaviour {
 		// The fan turns about x only, at wingsSpeed degrees a second.
 		backFan.transform.Rotate(wingsSpeed * Time.deltaTime, 0, 0);
 	}
-	
-	public void Main() {}
 }

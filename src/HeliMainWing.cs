@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public partial class HeliMainWing : MonoBehaviour {
+public class HeliMainWing : MonoBehaviour {
 	public GameObject topfan;
 	public float wingsSpeed;
 
@@ -16,6 +16,4 @@ public partial class HeliMainWing : MonoBehaviour {
 		// Spins about local z at wingsSpeed degrees per second, independent of frame rate.
 		topfan.transform.Rotate(0, 0, wingsSpeed * Time.deltaTime);
 	}
-	
-	public void Main() {}
 }
